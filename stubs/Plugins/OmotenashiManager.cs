@@ -1,0 +1,91 @@
+// Stand-in for the ad SDK (OmotenashiManager, its SingletonBase<T> and TKConstants.SHOWAD): no
+// network; it keeps what is shown (banner, ads, popups) on the component so a run can see it, and
+// logs each call.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SingletonBase<T> : MonoBehaviour where T : MonoBehaviour
+{
+	static T cached;
+
+	// The scene's T, looked up again whenever the cached one is missing or destroyed.
+	public static T instance
+	{
+		get {
+			if (cached == null) {
+				cached = (T)FindObjectOfType(typeof(T));
+				if (cached == null) {
+					Debug.LogError(typeof(T) + " is nothing");
+				}
+			}
+			return cached;
+		}
+	}
+}
+
+public static class TKConstants
+{
+	public enum SHOWAD { CLEAR }
+}
+
+public class OmotenashiManager : SingletonBase<OmotenashiManager>
+{
+	public enum Banner { Bottom }
+	public enum PopUp { Bottom_Left }
+
+	public bool AdShown;		// an ad was shown and not hidden since
+	public bool BannerShown;	// the banner is up
+	public string LastAd;
+	public string LastPopUp;
+	public int PopUpCount;
+	public List<string> Shown = new List<string>();	// every ad and popup shown, in order
+
+	public void ShowAd(int id)
+	{
+		RecordAd("ad " + id);
+	}
+
+	public void ShowAd(Banner position)
+	{
+		RecordAd("banner " + position);
+		BannerShown = true;
+	}
+
+	public void ShowAd(TKConstants.SHOWAD kind)
+	{
+		RecordAd("ad " + kind);
+	}
+
+	public void ShowPopUp(int id)
+	{
+		RecordPopUp("popup " + id);
+	}
+
+	public void ShowPopUp(PopUp position)
+	{
+		RecordPopUp("popup " + position);
+	}
+
+	public void HideAd()
+	{
+		AdShown = false;
+		BannerShown = false;
+		Debug.Log("OmotenashiManager: HideAd");
+	}
+
+	void RecordAd(string what)
+	{
+		AdShown = true;
+		LastAd = what;
+		Shown.Add(what);
+		Debug.Log("OmotenashiManager: ShowAd " + what);
+	}
+
+	void RecordPopUp(string what)
+	{
+		LastPopUp = what;
+		PopUpCount++;
+		Shown.Add(what);
+		Debug.Log("OmotenashiManager: ShowPopUp " + what);
+	}
+}
