@@ -90,11 +90,11 @@ public class NextStage : MonoBehaviour {
             ColFlag = true;
 
             // The next scene name is built from the camera's MISSION stage number plus one, so
-            // stage 3 loads "stage4"; that scene must exist.
+            // stage 3 loads "Stage4"; that scene must exist.
             NextStageNumber = Camera.GetComponent<MISSION>().StageNumber + 1;
             AudioManager.Instance.PlaySE("NextStage");
             SingletonBase<OmotenashiManager>.instance.HideAd();
-            Application.LoadLevel("stage" + NextStageNumber);
+            Application.LoadLevel("Stage" + NextStageNumber);
             Push.GetComponent<Renderer>().enabled = false;
         }
     }

@@ -497,13 +497,12 @@ public class Player_A : MonoBehaviour
 
 		}
 
-		// Below the target there is a linear upward pull. Every other offset, including offsets
-		// between 0 and 0.5 below the target, takes the second branch, which pushes with -offset²
-		// and so always pushes down.
+		// More than 0.5 below the target there is a linear upward pull; more than 0.5 above, a
+		// push down with -offset².
 		if (ReviseTempY > 0.5f ) 
 		{
 			rigidbody2D.AddForce (Vector2.up * ReviseTempY * ReviseRatio * SpeedMode);
-		} else if (ReviseTempY < 0.5f) 
+		} else if (ReviseTempY < -0.5f) 
 		{
 			rigidbody2D.AddForce (Vector2.up * -1 * ReviseTempY * ReviseTempY * ReviseRatio * SpeedMode);
 		}

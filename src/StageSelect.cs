@@ -130,9 +130,7 @@ public class StageSelect : MonoBehaviour {
 				FadeOutFlag = false;
 				if(StageNumber == 1)
 				{
-					// Scene names differ in case; stage 1 loads "stage1" while others use
-					// "StageN".
-					Application.LoadLevel("stage1");
+					Application.LoadLevel("Stage1");
 				}else if(StageNumber == 2)
 				{
 					Application.LoadLevel("Stage2");
