@@ -1,12 +1,23 @@
 // Stand-in for the ad SDK (OmotenashiManager, its SingletonBase<T> and TKConstants.SHOWAD): no
-// network; it keeps what is shown (banner, ads, popups) on the component so a run can see it, and
-// logs each call.
+// network; the manager is kept across level loads (a later copy is removed), and it keeps what is
+// shown (banner, ads, popups) on the component so a run can see it, and logs each call.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class SingletonBase<T> : MonoBehaviour where T : MonoBehaviour
 {
 	static T cached;
+
+	// The SDK's manager lives across level loads: the first is kept, a later scene's copy removed.
+	void Awake()
+	{
+		if (FindObjectOfType(typeof(T)) != this) {
+			Destroy(gameObject);
+			return;
+		}
+		cached = this as T;
+		DontDestroyOnLoad(gameObject);
+	}
 
 	// The scene's T, looked up again whenever the cached one is missing or destroyed.
 	public static T instance
