@@ -23,6 +23,7 @@ public class SoundOnOff : MonoBehaviour {
 		//押されていたら
 		else {
 			GetComponent<Animator>().SetBool("Push",true);
+			PushFlag = true;
 		}
 	}
 	

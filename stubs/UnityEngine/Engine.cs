@@ -39,6 +39,8 @@ namespace UnityEngine
 		// Back to an empty engine: no objects, prefabs, scenes, saves, input or time.
 		public static void Reset()
 		{
+			// Objects from before compare equal to null, so no singleton keeps a stale instance.
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); assets.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); routines.Clear();
 			Scenes.Clear(); Errors.Clear(); Keys.Clear(); KeysBefore.Clear(); Touches.Clear();
 			PlayerPrefs.DeleteAll();
