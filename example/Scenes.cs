@@ -110,7 +110,7 @@ public static class Scenes
 		cam.AddComponent<Scene1>();
 
 		Cat("Mike", 0, new Vector3(0, 0, 0));
-		Obj("StartPoint", null, "StartPoint").transform.position = new Vector3(0, 0, 0);
+		Obj("StartPoint", null, "StartPoint", typeof(CheckPoint)).transform.position = new Vector3(0, 0, 0);
 		GameObject goal = Obj("Goal", null, "CameraGoal", typeof(BoxCollider2D), typeof(Goal));
 		goal.transform.position = new Vector3(GoalX, 0, 0);
 		goal.collider2D.isTrigger = true;

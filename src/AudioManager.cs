@@ -9,7 +9,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 	//BGM用 (AudioPlayerが音量とピッチを変える)
 	public AudioSource bgmSource;
 	//効果音用
-	private AudioSource seSource;
+	public AudioSource seSource;
 
 	//trueでミュート 音楽も効果音も鳴らさない (SoundOnOff)
 	public bool SoundSwitch;

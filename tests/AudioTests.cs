@@ -29,7 +29,7 @@ public class AudioTests
 		Engine.Run(0.1f);
 		Assert.Equal("bgm_stage", Track(am));
 		Assert.Same(am.gameObject, Assert.Single(GameObject.FindGameObjectsWithTag("AudioManager")));
-		Assert.Same(ap.gameObject, Assert.Single(GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.GetComponent<AudioPlayer>() != null)));
+		Assert.Same(ap.gameObject, Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.GetComponent<AudioPlayer>() != null));
 		Assert.Empty(Engine.Errors);
 	}
 

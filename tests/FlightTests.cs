@@ -216,8 +216,6 @@ public class FlightTests
 			SaveDataManager.SetInt(GameObject.FindWithTag("EncryptManager").GetComponent<Passward>().MyEncryption("CatsType"), 1);
 			mike = GameObject.Find("Mike");
 			scot = Scenes.Cat("Scottish", 1, Vector3.zero);
-			// The start point is the stage's first checkpoint: Scene1 clears its CheckPoint flag.
-			GameObject.FindWithTag("StartPoint").AddComponent<CheckPoint>();
 			cp = FlightScenes.Thing("CheckPoint", "CheckPoint", 3, 1, typeof(CheckPoint));
 			loop = FlightScenes.Layer("Loop", "LoopBackGround", 0, typeof(LoopBackGround));
 			fall = FlightScenes.Thing("Fall", null, 3.5f, 3, typeof(Rigidbody2D), typeof(Fall));

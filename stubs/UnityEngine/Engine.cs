@@ -391,7 +391,7 @@ namespace UnityEngine
 			List<MonoBehaviour> survivors = Scripts();
 			Action build;
 			if (Scenes.TryGetValue(level, out build)) Build(build);
-			foreach (MonoBehaviour b in survivors) if (Runs(b)) Call(b, "OnLevelWasLoaded", 0);
+			foreach (MonoBehaviour b in survivors) if (Runs(b) && b.started) Call(b, "OnLevelWasLoaded", 0);
 		}
 
 		internal static Object Asset(string path, Type type)
