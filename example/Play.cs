@@ -24,6 +24,26 @@ public static class Play
 		Engine.MouseOver = null;
 	}
 
+	// The fade-in, then the start board; its Start button takes taps after 0.7 s.
+	public static void TapStart()
+	{
+		Engine.Run(5, () => GameObject.Find("StageStart(Clone)") != null);
+		Engine.Run(0.8f);
+		Tap(GameObject.Find("StageStart(Clone)/Start"));
+	}
+
+	// A tap starts the start jump; its animation lifts the cat in, then lets it go.
+	public static void Jump()
+	{
+		Engine.Run(0.2f);
+		Tap(null);
+		GameObject start = GameObject.Find("Main Camera/MikeStart");
+		start.SendMessage("JumpFlagTrue");
+		Engine.Run(0.5f);
+		start.SendMessage("makeStartFlagTrue");
+		Engine.Frame();
+	}
+
 	// Plays stage 1 once, from the load to the goal screen; true if the goal screen shows.
 	public static bool Stage1(Action<string> log)
 	{
@@ -32,19 +52,8 @@ public static class Play
 		GameObject cat = GameObject.Find("Mike");
 		GameObject goal = GameObject.Find("Goal");
 
-		// The fade-in, then the start board; its Start button takes taps after 0.7 s.
-		Engine.Run(5, () => GameObject.Find("StageStart(Clone)") != null);
-		Engine.Run(0.8f);
-		Tap(GameObject.Find("StageStart(Clone)/Start"));
-		Engine.Run(0.2f);
-
-		// A tap starts the start jump; its animation lifts the cat in, then lets it go.
-		Tap(null);
-		GameObject start = GameObject.Find("Main Camera/MikeStart");
-		start.SendMessage("JumpFlagTrue");
-		Engine.Run(0.5f);
-		start.SendMessage("makeStartFlagTrue");
-		Engine.Frame();
+		TapStart();
+		Jump();
 
 		// Held for 0.5 s, released for 0.5 s, until the cat reaches the goal.
 		for (int i = 0; cat.transform.position.x < goal.transform.position.x && i < 200; i++) {

@@ -11,16 +11,8 @@ public static class FlightScenes
 		Play.Setup();
 		Engine.Scenes["Stage1"] = () => { Scenes.Stage1(); if (extras != null) extras(); };
 		Engine.Load("Stage1");
-		Engine.Run(5, () => GameObject.Find("StageStart(Clone)") != null);
-		Engine.Run(0.8f);
-		Play.Tap(GameObject.Find("StageStart(Clone)/Start"));
-		Engine.Run(0.2f);
-		Play.Tap(null);
-		GameObject start = GameObject.Find("Main Camera/MikeStart");
-		start.SendMessage("JumpFlagTrue");
-		Engine.Run(0.5f);
-		start.SendMessage("makeStartFlagTrue");
-		Engine.Frame();
+		Play.TapStart();
+		Play.Jump();
 		return GameObject.FindWithTag("MainCamera").GetComponent<Scene1>();
 	}
 

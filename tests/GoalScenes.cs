@@ -98,26 +98,6 @@ public static class GoalScenes
 		return AudioManager.Instance.seSource.oneShots.Exists(c => c.name == effect);
 	}
 
-	// The fade-in, then Start on the start board, as Play.Stage1 does.
-	public static void TapStart()
-	{
-		Engine.Run(5, () => GameObject.Find("StageStart(Clone)") != null);
-		Engine.Run(0.8f);
-		Play.Tap(GameObject.Find("StageStart(Clone)/Start"));
-	}
-
-	// A tap starts the start jump; its animation lifts the cat in, then lets it go.
-	public static void Jump()
-	{
-		Engine.Run(0.2f);
-		Play.Tap(null);
-		GameObject start = GameObject.Find("Main Camera/MikeStart");
-		start.SendMessage("JumpFlagTrue");
-		Engine.Run(0.5f);
-		start.SendMessage("makeStartFlagTrue");
-		Engine.Frame();
-	}
-
 	// Held and released by turns for up to the given seconds, until the condition holds.
 	public static bool Fly(float seconds, Func<bool> until)
 	{

@@ -15,8 +15,8 @@ public class GoalTests
 		GameObject scot = null;
 		GoalScenes.Stage1With(() => { scot = Scenes.Cat("Scottish", 1, Vector3.zero); });
 		Engine.Load("Stage1");
-		GoalScenes.TapStart();
-		GoalScenes.Jump();
+		Play.TapStart();
+		Play.Jump();
 		GameObject mike = GameObject.Find("Mike");
 		GoalScenes.Fly(20, () => mike.transform.position.x > 20);
 		// An extra cat joins behind, as Duplicate lets one in.
@@ -102,8 +102,8 @@ public class GoalTests
 		});
 		foreach (string after in new[] { "Ending", "Stage1" }) {
 			Engine.Load("Stage1");
-			GoalScenes.TapStart();
-			GoalScenes.Jump();
+			Play.TapStart();
+			Play.Jump();
 			GameObject mike = GameObject.Find("Mike");
 			GameObject stop = GameObject.Find("GoalCameraStop");
 			GoalScenes.Fly(20, () => mike.transform.position.x > stop.transform.position.x);
@@ -166,8 +166,8 @@ public class GoalTests
 		Play.Setup();
 		GoalScenes.Pose();
 		Engine.Load("Stage1");
-		GoalScenes.TapStart();
-		GoalScenes.Jump();
+		Play.TapStart();
+		Play.Jump();
 		Engine.Run(0.5f);
 		GoalScenes.Mission.Mission1Flag = 1;
 		Transform cat = GameObject.Find("Mike").transform;
@@ -246,10 +246,10 @@ public class GoalTests
 		GoalScenes.Tutorials();
 		GoalScenes.Stage1With(() => { Scenes.Obj("Tutorial", null, "Tutorial", Triggers[trigger]); });
 		GoalScenes.LoadCleared(cleared);
-		GoalScenes.TapStart();
+		Play.TapStart();
 		Func<GameObject> board = () => GameObject.Find(Boards[trigger] + "(Clone)");
 		if (trigger >= 3) {
-			GoalScenes.Jump();
+			Play.Jump();
 			GoalScenes.Fly(10, () => board() != null || Camera.main.transform.position.x > 14);
 		}
 		Engine.Run(0.5f);

@@ -1,7 +1,6 @@
 // Stand-in for the ad SDK (OmotenashiManager, its SingletonBase<T> and TKConstants.SHOWAD): no
 // network; the manager is kept across level loads (a later copy is removed), and it keeps what is
 // shown (banner, ads, popups) on the component so a run can see it, and logs each call.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class SingletonBase<T> : MonoBehaviour where T : MonoBehaviour
@@ -44,12 +43,9 @@ public class OmotenashiManager : SingletonBase<OmotenashiManager>
 	public enum Banner { Bottom }
 	public enum PopUp { Bottom_Left }
 
-	public bool AdShown;		// an ad was shown and not hidden since
 	public bool BannerShown;	// the banner is up
 	public string LastAd;
 	public string LastPopUp;
-	public int PopUpCount;
-	public List<string> Shown = new List<string>();	// every ad and popup shown, in order
 
 	public void ShowAd(int id)
 	{
@@ -79,24 +75,19 @@ public class OmotenashiManager : SingletonBase<OmotenashiManager>
 
 	public void HideAd()
 	{
-		AdShown = false;
 		BannerShown = false;
 		Debug.Log("OmotenashiManager: HideAd");
 	}
 
 	void RecordAd(string what)
 	{
-		AdShown = true;
 		LastAd = what;
-		Shown.Add(what);
 		Debug.Log("OmotenashiManager: ShowAd " + what);
 	}
 
 	void RecordPopUp(string what)
 	{
 		LastPopUp = what;
-		PopUpCount++;
-		Shown.Add(what);
 		Debug.Log("OmotenashiManager: ShowPopUp " + what);
 	}
 }

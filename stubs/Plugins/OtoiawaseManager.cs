@@ -5,12 +5,10 @@ using UnityEngine;
 public class OtoiawaseManager : MonoBehaviour
 {
 	public bool Opened;
-	public int OpenCount;
 
 	public void OpenOtoiawase()
 	{
 		Opened = true;
-		OpenCount++;
 		Debug.Log("OtoiawaseManager: contact form opened");
 	}
 }
