@@ -12,7 +12,6 @@ namespace UnityEngine
 	}
 
 	public class Sprite : Object { }
-	public class Texture : Object { }
 	public class AudioClip : Object { }
 
 	public class Font : Object
@@ -31,7 +30,6 @@ namespace UnityEngine
 			get { if (mat == null) mat = new Material(); return mat; }
 			set { mat = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale)); } }
 		internal override void CopyFrom(Component source)
 		{
@@ -127,11 +125,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-	}
-
 	public struct ContactPoint2D
 	{
 		public Vector2 point;
@@ -172,8 +165,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		bool playing;
 		bool paused;
 		// The clips PlayOneShot was given, so a run can see what sounded.
@@ -183,7 +174,6 @@ namespace UnityEngine
 		public void Play() { playing = clip != null; paused = false; }
 		public void Stop() { playing = false; paused = false; }
 		public void Pause() { paused = true; }
-		public void UnPause() { paused = false; }
 		public void PlayOneShot(AudioClip shot) { PlayOneShot(shot, 1f); }
 		public void PlayOneShot(AudioClip shot, float volumeScale) { if (shot != null) oneShots.Add(shot); }
 		internal override void CopyFrom(Component source)
@@ -194,14 +184,12 @@ namespace UnityEngine
 			volume = s.volume;
 			pitch = s.pitch;
 			loop = s.loop;
-			mute = s.mute;
 		}
 	}
 
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 
 		public static Camera main {
 			get {

@@ -48,7 +48,7 @@ namespace UnityEngine
 			Application.quitRequested = false;
 			Application.loadedLevelName = "";
 			Application.platform = RuntimePlatform.Android;
-			Time.timeScale = 1f; Time.time = 0; Time.frameCount = 0; Time.deltaTime = 0;
+			Time.timeScale = 1f; Time.time = 0; Time.deltaTime = 0;
 			MouseDown = mouseBefore = mouseNow = false;
 			MouseOver = hovered = null;
 			MousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
@@ -87,10 +87,8 @@ namespace UnityEngine
 		// One frame of dt seconds (before timeScale).
 		public static void Frame(float dt = 1f / 60f)
 		{
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			mouseNow = MouseDown;
 
 			foreach (MonoBehaviour b in Scripts()) {
@@ -101,7 +99,6 @@ namespace UnityEngine
 			Mouse();
 			foreach (MonoBehaviour b in Scripts()) if (Runs(b) && b.started) Call(b, "Update", null);
 			foreach (Routine r in routines.ToArray()) Step(r);
-			foreach (MonoBehaviour b in Scripts()) if (Runs(b) && b.started) Call(b, "LateUpdate", null);
 			DestroyPending();
 			if (levelToLoad != null) DoLoad();
 
@@ -352,7 +349,6 @@ namespace UnityEngine
 				Component c = (Component)obj;
 				MonoBehaviour b = c as MonoBehaviour;
 				if (b != null && b.awoken && b.enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable", null);
-				if (b != null && b.awoken) Call(b, "OnDestroy", null);
 				if (b != null) StopCoroutines(b);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
@@ -364,9 +360,7 @@ namespace UnityEngine
 				bool active = o.activeInHierarchy;
 				foreach (Component c in o.components.ToArray()) {
 					MonoBehaviour b = c as MonoBehaviour;
-					if (b == null || !b.awoken) continue;
-					if (active && b.enabled) Call(b, "OnDisable", null);
-					Call(b, "OnDestroy", null);
+					if (b != null && b.awoken && active && b.enabled) Call(b, "OnDisable", null);
 				}
 			}
 			foreach (GameObject o in tree) {

@@ -11,13 +11,11 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Escape = 27 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -37,7 +35,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return !Engine.Held(button) && Engine.WasHeld(button); }
 		public static bool GetKey(KeyCode key) { return Engine.Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return Engine.Keys.Contains(key) && !Engine.KeysBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !Engine.Keys.Contains(key) && Engine.KeysBefore.Contains(key); }
 	}
 
 	public static class Screen
@@ -138,7 +135,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(Convert.ToString(message, CultureInfo.InvariantCulture)); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
@@ -152,15 +148,7 @@ namespace UnityEngine
 	}
 
 	// Web request: the scripts only hold it in a field; nothing is fetched.
-	public class WWW : IDisposable
-	{
-		public string url;
-		public string text = "";
-		public string error = "no network";
-		public bool isDone = true;
-		public WWW(string url) { this.url = url; }
-		public void Dispose() { }
-	}
+	public class WWW { }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
