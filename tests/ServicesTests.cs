@@ -126,36 +126,23 @@ public class ServicesTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 6: the partner links count a visit each, a cat's choice counts a touch, and a stage select
-	// with every mission of stages 1-6 cleared completes the all-missions achievement.
+	// Job 6: a stage select with every mission of stages 1-6 cleared completes the all-missions
+	// achievement (visits and the cat's touch are checked with their jobs, 9 and 13).
 	[Fact]
-	public void VisitsCatChoiceAndAllMissionsCompleteTheirAchievements()
+	public void AllMissionsClearedCompletesItsAchievement()
 	{
 		Play.Setup();
-		Engine.Scenes["MainMenu"] = () => {
-			Scenes.Common();
-			Scenes.Obj("DortedorLogo", null, null, typeof(BoxCollider2D), typeof(DortedorLink));
-			Scenes.Obj("Garvevik", null, null, typeof(BoxCollider2D), typeof(DortedorLink));
-		};
 		Engine.Scenes["StageSelect"] = () => {
 			Scenes.Common();
 			Scenes.Obj("StageSelect", null, null, typeof(SelectStageDB));
-			GameObject cat = Scenes.Obj("Mike", null, null, typeof(Animator));
-			Scenes.Obj("Voice", cat.transform, null, typeof(BoxCollider2D), typeof(CatsVoice));
 		};
-		Engine.Load("MainMenu");
-		Engine.Run(0.8f);
-		Play.Tap(GameObject.Find("DortedorLogo"));
-		Play.Tap(GameObject.Find("Garvevik"));
-		Assert.Equal(new[] { "Dortedor訪問者", "ちょゲつく訪問者" }, Services().Completed);
-
+		Engine.Build(() => Scenes.Obj("EncryptManager", null, "EncryptManager", typeof(Passward)));
 		Passward p = GameObject.FindWithTag("EncryptManager").GetComponent<Passward>();
 		for (int s = 1; s <= 6; s++)
 			for (int m = 1; m <= 3; m++) SaveDataManager.SetInt(p.MyEncryption("Stage" + s + "Mission" + m + "Clear"), 1);
 		Engine.Load("StageSelect");
 		Engine.Frame();
-		Play.Tap(GameObject.Find("Mike/Voice"));
-		Assert.Equal(new[] { "パタにゃんの達人", "探し物の達人" }, Services().Completed);
+		Assert.Equal(new[] { "パタにゃんの達人" }, Services().Completed);
 		Assert.Empty(Engine.Errors);
 	}
 }
