@@ -13,15 +13,18 @@ public static class Play
 		Engine.Scenes["Stage1"] = Scenes.Stage1;
 	}
 
-	// Presses and releases the pointer over an object (null: anywhere), one frame each.
+	// Presses and releases the pointer over an object (null: where it rests), one frame each; then
+	// the pointer is back where it rested.
 	public static void Tap(GameObject target)
 	{
+		Vector3 rest = Engine.MousePosition;
 		Engine.MouseOver = target;
 		Engine.MouseDown = true;
 		Engine.Frame();
 		Engine.MouseDown = false;
 		Engine.Frame();
 		Engine.MouseOver = null;
+		Engine.MousePosition = rest;
 	}
 
 	// The fade-in, then the start board; its Start button takes taps after 0.7 s.

@@ -74,7 +74,7 @@ public static class Scenes
 		maker.APlayer = (GameObject)Resources.Load("AudioPlayer");
 	}
 
-	// A cat as the stage holds it: its bodies, wings and the knock-out and goal looks.
+	// A cat as the stage holds it: its bodies (on the tap layer), wings and the knock-out and goal looks.
 	public static GameObject Cat(string name, int type, Vector3 position)
 	{
 		GameObject cat = Obj(name, null, "Player", typeof(Rigidbody2D), typeof(Animator));
@@ -82,6 +82,7 @@ public static class Scenes
 		foreach (string body in new[] { "Body@Fly", "Body@Ground" }) {
 			GameObject b = Art(body, cat.transform, typeof(BoxCollider2D), typeof(PlayerCollision));
 			b.tag = "Child_Player";
+			b.layer = 13;
 		}
 		Arts(cat.transform, "Body@Surprise", "goalanimation", "Wing1", "BWing1", "Wing1G", "BWingG");
 		Art("Matatabi", cat.transform, typeof(Animator));
@@ -98,7 +99,10 @@ public static class Scenes
 		Art("white", cam.transform);
 		GameObject mike = Obj("MikeStart", cam.transform, null, typeof(Rigidbody2D), typeof(Animator), typeof(StartJump));
 		mike.transform.localPosition = new Vector3(-7, 0, 10);
-		Art("Pose", cam.transform, typeof(BoxCollider2D), typeof(StopButton));
+		// The pause button, top right, on the layer that a tap passes over.
+		GameObject pose = Art("Pose", cam.transform, typeof(BoxCollider2D), typeof(StopButton));
+		pose.transform.localPosition = new Vector3(8, 4, 10);
+		pose.layer = 19;
 		GameObject stars = Obj("Stars", cam.transform, null, typeof(Stars));
 		Arts(stars.transform, "Star1", "Star2", "Star3", "star_b1", "star_b2", "star_b3");
 		MISSION mission = cam.AddComponent<MISSION>();

@@ -40,6 +40,29 @@ public class FlightTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The cat's rays: a floor (layer 18) just below makes it roll with no contact sent; a tap on
+	// the cat (its bodies on layer 13) meows, a tap beside it does not.
+	[Fact]
+	public void CatRollsByItsRaysAndMeowsWhenTapped()
+	{
+		FlightScenes.Fly();
+		GameObject cat = GameObject.Find("Mike");
+		Player_A p = cat.GetComponent<Player_A>();
+		Engine.Frame();
+		Assert.Equal(1, p.State);
+		Vector3 at = cat.transform.position;
+		FlightScenes.Thing("Floor", "Floor", at.x, at.y - 0.9f).layer = 18;
+		Engine.Frame();
+		Assert.Equal(3, p.State);
+		Assert.True(cat.GetComponent<Animator>().GetBool("Roll"));
+
+		Play.Tap(null);
+		Assert.False(GoalScenes.Played("neko01"));
+		Play.Tap(cat);
+		Assert.True(GoalScenes.Played("neko01"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	// Job 19: a big and a small item resize the cats, a coin is held for the mission, matatabi
 	// knocks the cat out.
 	[Fact]

@@ -16,8 +16,8 @@ public static class TitleScenes
 		});
 		Engine.Prefab("Prefabs/OptionPlate", () => {
 			GameObject plate = Obj("OptionPlate");
-			foreach (string b in new[] { "Close", "Policy", "Inquiry" }) Art(b, plate.transform, typeof(BoxCollider2D), typeof(OptionButton));
-			foreach (string b in new[] { "DortedorLogo", "Garvevik" }) Art(b, plate.transform, typeof(BoxCollider2D), typeof(DortedorLink));
+			foreach (string b in new[] { "Close", "Policy", "Inquiry" }) Art(b, plate.transform, typeof(BoxCollider2D), typeof(OptionButton)).layer = 19;
+			foreach (string b in new[] { "DortedorLogo", "Garvevik" }) Art(b, plate.transform, typeof(BoxCollider2D), typeof(DortedorLink)).layer = 19;
 			return plate;
 		});
 		Engine.Scenes["Logo"] = Logo;
@@ -33,7 +33,7 @@ public static class TitleScenes
 	}
 
 	// The title: the camera (white fade, blinking Touch prompt), version text, Start, Option and
-	// sound buttons, and the scenery layers.
+	// sound buttons (Option and sound on layer 19, which a start tap passes over), and the scenery layers.
 	public static void MainMenu()
 	{
 		Common();
@@ -45,8 +45,12 @@ public static class TitleScenes
 		Art("Start", null, typeof(BoxCollider2D), typeof(Animator), typeof(GameStart)).tag = "GameStart";
 		GameObject option = Art("Option", null, typeof(BoxCollider2D), typeof(Animator), typeof(Option));
 		option.tag = "Option";
+		option.layer = 19;
+		option.transform.position = new Vector3(-7, -4, 0);
 		option.GetComponent<Option>().OptionPlate = (GameObject)Resources.Load("Prefabs/OptionPlate");
-		Art("Sound", null, typeof(BoxCollider2D), typeof(Animator), typeof(SoundOnOff));
+		GameObject sound = Art("Sound", null, typeof(BoxCollider2D), typeof(Animator), typeof(SoundOnOff));
+		sound.layer = 19;
+		sound.transform.position = new Vector3(7, -4, 0);
 
 		Art("Far", null, typeof(Rigidbody2D), typeof(TitleBackGround)).rigidbody2D.isKinematic = true;
 		Art("Middle", null, typeof(Rigidbody2D), typeof(TitleBackGroundMiddle)).rigidbody2D.isKinematic = true;

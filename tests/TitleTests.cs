@@ -26,13 +26,11 @@ public class TitleTests
 		Engine.Keys.Clear();
 	}
 
-	// The title at rest after its fade-in; its buttons sit on layer 19, which the stand-in's
-	// Raycast can't see, so CameraMove's tap-anywhere start is turned off where a button is tapped.
-	static void Title(bool tapAnywhereStarts = true)
+	// The title at rest after its fade-in.
+	static void Title()
 	{
 		TitleScenes.Add();
 		Engine.Load("MainMenu");
-		Camera.main.GetComponent<CameraMove>().enabled = tapAnywhereStarts;
 		Engine.Run(1);
 	}
 
@@ -175,10 +173,13 @@ public class TitleTests
 	public void OptionsPlateOpensItsLinksCountsVisitsAndCloses()
 	{
 		Play.Setup();
-		Title(false);
+		Title();
 		GameObject option = Find("Option");
+		// Option sits on layer 19: the tap opens the plate and does not start the game.
 		Play.Tap(option);
 		Assert.NotNull(Find("OptionPlate(Clone)"));
+		Engine.Run(3);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.False(option.collider2D.enabled);
 		Assert.False(Find("Start").collider2D.enabled);
 		Engine.Run(0.7f);
@@ -191,6 +192,10 @@ public class TitleTests
 		Assert.True(option.collider2D.enabled);
 		Play.Tap(option);
 		Assert.NotNull(Find("OptionPlate(Clone)"));
+		Play.Tap(Find("OptionPlate(Clone)/Close"));
+		// A tap elsewhere still starts.
+		Play.Tap(null);
+		Assert.True(Engine.Run(3, () => Application.loadedLevelName != "MainMenu"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -198,7 +203,7 @@ public class TitleTests
 	public void SoundButtonMutesAndASecondTapUnmutesWithTheMenuTrack()
 	{
 		Play.Setup();
-		Title(false);
+		Title();
 		GameObject sound = Find("Sound");
 		Play.Tap(sound);
 		Assert.True(Audio.SoundSwitch);
@@ -216,7 +221,6 @@ public class TitleTests
 		Play.Tap(sound);
 		Assert.True(Audio.SoundSwitch);
 		Engine.Load("MainMenu");
-		Camera.main.GetComponent<CameraMove>().enabled = false;
 		Engine.Run(0.5f);
 		Play.Tap(Find("Sound"));
 		Assert.False(Audio.SoundSwitch);

@@ -24,7 +24,8 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
 		// Input for the next frames: mouse button 0, mouse position in pixels, keys held, touches,
-		// and the object under the pointer (it gets OnMouseEnter/Over/Exit while its collider is on).
+		// and the object under the pointer (it gets OnMouseEnter/Over/Exit while its collider is on,
+		// and each frame puts the mouse position at its point, as the main camera shows it).
 		public static bool MouseDown;
 		public static Vector3 MousePosition;
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
@@ -90,6 +91,11 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			mouseNow = MouseDown;
+			Camera cam = Camera.main;
+			if (MouseOver != null && cam != null) {
+				Vector3 p = MouseOver.transform.position - cam.transform.position;
+				MousePosition = new Vector3((p.x / (cam.orthographicSize * cam.aspect) + 1) / 2 * Screen.width, (p.y / cam.orthographicSize + 1) / 2 * Screen.height, 0);
+			}
 
 			foreach (MonoBehaviour b in Scripts()) {
 				if (!b.started && Runs(b)) { b.started = true; Call(b, "Start", null); }

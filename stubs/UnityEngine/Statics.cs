@@ -1,5 +1,5 @@
 // Stand-in for Unity 4's static services (UnityEngine): Time, Input, Screen, Application,
-// Resources, PlayerPrefs (in memory), Physics2D (answers no hit), Debug, coroutine yields.
+// Resources, PlayerPrefs (in memory), Physics2D (rays against box colliders), Debug, coroutine yields.
 // What the host sets (input, screen, prefabs, scenes) goes through Engine.cs.
 using System;
 using System.Collections.Generic;
@@ -115,10 +115,40 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		// No collision detection: every ray misses.
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return new RaycastHit2D(); }
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) { return new RaycastHit2D(); }
+		// The nearest enabled box collider of an active object on a layer in the mask along the ray
+		// (distance 0: the boxes holding the origin). A box sits at its object's position plus
+		// center, its size scaled by the object's scale; rotation is not taken into account.
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+		{
+			RaycastHit2D hit = new RaycastHit2D();
+			float nearest = float.MaxValue;
+			Vector2 d = direction / direction.magnitude;
+			foreach (GameObject go in Engine.Live()) {
+				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				foreach (BoxCollider2D box in go.GetComponents<BoxCollider2D>()) {
+					if (!box.enabled) continue;
+					Vector3 scale = go.transform.lossyScale;
+					Vector2 c = (Vector2)go.transform.position + box.center;
+					Vector2 half = new Vector2(Math.Abs(box.size.x * scale.x), Math.Abs(box.size.y * scale.y)) / 2;
+					float enter = 0, exit = distance;
+					if (!Slab(origin.x - c.x, d.x, half.x, ref enter, ref exit) || !Slab(origin.y - c.y, d.y, half.y, ref enter, ref exit) || enter >= nearest) continue;
+					nearest = enter;
+					hit.collider = box;
+					hit.point = origin + d * enter;
+				}
+			}
+			return hit;
+		}
+
+		// Narrows [enter, exit] to where the ray lies within half of the box's centre on one axis.
+		static bool Slab(float from, float d, float half, ref float enter, ref float exit)
+		{
+			if (d == 0) return Math.Abs(from) <= half;
+			float a = (-half - from) / d, b = (half - from) / d;
+			enter = Math.Max(enter, Math.Min(a, b));
+			exit = Math.Min(exit, Math.Max(a, b));
+			return enter <= exit;
+		}
 	}
 
 	public static class LayerMask
