@@ -32,7 +32,7 @@ public class CloudControlToLeft : MonoBehaviour {
 
 		Camera = GameObject.FindWithTag("MainCamera");
 		// Without a Scene1 this start velocity is never replaced.
-		rigidbody2D.velocity = new Vector2(AirSpeed, 0);
+		rigidbody2D.velocity = new Vector2(-AirSpeed, 0);
 
 		Width = GetComponent<SpriteRenderer> ().bounds.size.x;
 

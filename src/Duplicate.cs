@@ -117,7 +117,7 @@ public class Duplicate : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // １回当たった場合は戻す
-        if(CollisionFlag == true && scene1.CameraBlackOut == true)
+        if(CollisionFlag == true && scene1 != null && scene1.CameraBlackOut == true)
         {
             // Respawn reset. The two-argument Vector3 puts z at 0. Clearing DuplicateCol's flags
             // here lets the whole sequence run again.
@@ -207,8 +207,8 @@ public class Duplicate : MonoBehaviour {
 
                     #region 速度の引き継ぎ
                     newPlayer.GetComponent<Player_A>().flag_speed = FlagSpeed;
-                    // Example: FlagSpeed 2 and SpeedMode 1 give 3.5 × 1.44 = 5.04.
-                    newPlayer.GetComponent<Player_A>().MAXSPEED_X = 3.5f * Mathf.Pow(1.2f,FlagSpeed) * SpeedMode;
+                    // Example: FlagSpeed 2 gives 3.5 × 1.44 = 5.04; Player_A applies SpeedMode.
+                    newPlayer.GetComponent<Player_A>().MAXSPEED_X = 3.5f * Mathf.Pow(1.2f,FlagSpeed);
                     #endregion
 
                     #region　プレイヤー出現させた際に上に飛ぶ

@@ -110,8 +110,8 @@ public class Kiyaku : MonoBehaviour {
 				PushFlag=true;
 			}
 			
-			// Acts only on a release that follows a press seen over this button, so dragging a
-			// finger onto the button and lifting does nothing.
+			// Acts only on a release that follows a press held over this button, so a release
+			// alone does nothing.
 			if (Input.GetMouseButtonUp (0) && PushFlag == true) {
 				if(gameObject.name=="Kiyaku")
 				{

@@ -201,9 +201,8 @@ public class MISSION : MonoBehaviour {
                     tempValue = int.Parse(sValue);
                     if (tempValue != 0) // 記録がちゃんとしてる場合
                     {
-                        // Only nonzero values are copied, and they are saved at once. The
-                        // PlayerPrefs entry is not removed here, so the copy repeats on every
-                        // load.
+                        // Only nonzero values are copied, and they are saved at once. This first
+                        // SetInt deletes the PlayerPrefs entry, so later loads read the copy.
                         SaveDataManager.SetInt(dataSaveKey, tempValue);
                         SaveDataManager.Save();
 

@@ -13,7 +13,7 @@ public class MenuBack : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hides its own renderer on hover, leaving only the Animator's pressed look.
+	/// Hides its own renderer on hover, leaving only the Animator's pressed look; shown again on exit.
 	/// </summary>
 	void OnMouseEnter(){
 		GetComponent<Animator> ().SetBool ("Push", true);
@@ -22,6 +22,7 @@ public class MenuBack : MonoBehaviour {
 	void OnMouseExit(){ 
 
 		GetComponent<Animator> ().SetBool ("Push", false);
+		renderer.enabled = true;
 	} 
 	
 	void OnMouseOver(){

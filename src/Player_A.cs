@@ -670,8 +670,8 @@ public class Player_A : MonoBehaviour
 	{
 		flag_speed +=flag;
 		// The top speed compounds by 20% for each speed step. For example, flag_speed 2 gives 3.5
-		// * 1.44 = 5.04, times SpeedMode.
-		MAXSPEED_X = 3.5f * Mathf.Pow (1.2f, flag_speed) * SpeedMode;
+		// * 1.44 = 5.04; SpeedMode is applied where it is compared, as after Init.
+		MAXSPEED_X = 3.5f * Mathf.Pow (1.2f, flag_speed);
 		if (flag >= 0)
 		{
 			// The push scales with the square of the current x speed and the square of the mass

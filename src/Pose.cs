@@ -53,7 +53,7 @@ public class Pose : MonoBehaviour {
 	
 	void Awake () {
 
-		// Ad is shown as soon as the screen exists; PoseButton hides it on Cancel or Menu.
+		// Ad is shown as soon as the screen exists; PoseButton hides it on Cancel or Menu, Update on Escape.
 		OmotenashiManager.instance.ShowAd (4);
 
 		Camera = GameObject.FindWithTag ("MainCamera");
@@ -211,6 +211,7 @@ public class Pose : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Time.timeScale = 1.0f;
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Cancel");
+			OmotenashiManager.instance.HideAd();
 			Destroy (this.gameObject);
 		}
 	}

@@ -75,8 +75,8 @@ public class QuitCancel : MonoBehaviour {
 
 
 
-		// PushFlag records a press that happened over this button, so a release only counts if the
-		// press was also here.
+		// PushFlag records a press held over this button, so a release only counts if the press
+		// was also here.
 		if(Input.GetMouseButton (0))
 		{
 			GetComponent<Animator>().SetBool("Push", true);

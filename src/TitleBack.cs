@@ -24,8 +24,8 @@ public class TitleBack : MonoBehaviour {
 				DeadIllust = transform.FindChild ("white").gameObject;
 		
 				alpha = new Color (0.0f, 0.0f, 0.0f, 1f);
-				// Starts white and fully transparent; the fade later drives only alpha while the
-				// rgb stays black until the clamp sets it to white.
+				// Starts white and fully transparent; the fade drives only alpha, and the clamp holds
+				// it at white.
 				DeadIllust.renderer.material.color = new Color (1, 1, 1, 0f);
 				Option = GameObject.FindWithTag ("Option");
 		}
@@ -49,7 +49,7 @@ public class TitleBack : MonoBehaviour {
 						if (DeadIllust.renderer.material.color.a <= 1) {
 								// Alpha reaches 1 after 0.7 s of fixed steps, for example 0.35 s
 								// gives 0.5.
-								DeadIllust.renderer.material.color = alpha * t / FadeTime;
+								DeadIllust.renderer.material.color = new Color (1, 1, 1, alpha.a * t / FadeTime);
 								Option.GetComponent<OptionBoardCreate> ().StageSelectFlag = true;
 
 						}

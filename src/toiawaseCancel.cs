@@ -43,7 +43,7 @@ public class toiawaseCancel : MonoBehaviour {
 		if(StartFlag){
 			if(Input.GetMouseButton(0)){
 				GetComponent<Animator>().SetBool("Push", true);	
-				// A release counts only if the press started over this button.
+				// A release counts only if the press was held over this button.
 				PushFlag = true;
 				
 			}

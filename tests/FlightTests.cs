@@ -147,6 +147,18 @@ public class FlightTests
 		Assert.False(GameObject.Find("FallStone/Rotate/Piston"));
 		Assert.NotEqual(0f, gear.transform.eulerAngles.z);
 		Assert.Empty(Engine.Errors);
+
+		// Under a camera with no Scene1, a touched sleeping cat waits with no error.
+		Engine.Reset();
+		Engine.Build(() => {
+			Scenes.Obj("Main Camera", null, "MainCamera", typeof(Camera));
+			dup = FlightScenes.Thing("Duplicate", null, 3, 0, typeof(Animator), typeof(Duplicate));
+			Scenes.Obj("Col1", dup.transform, null, typeof(BoxCollider2D), typeof(DuplicateCol));
+		});
+		Engine.Frame();
+		dup.SendMessage("OnTriggerEnter2D", Scenes.Obj("Body", null, "Child_Player", typeof(BoxCollider2D)).collider2D);
+		Engine.Frame();
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Job 21: the layers move with the camera's scroll, each at its own rate, and wrap when
@@ -334,7 +346,7 @@ public class FlightTests
 		Engine.Frame();
 		foreach (GameObject c in new[] { mike, scot }) {
 			Assert.Equal(1, c.GetComponent<Player_A>().flag_speed);
-			Assert.Equal(3.5f * 1.2f * 1.05f, c.GetComponent<Player_A>().MAXSPEED_X, 3);
+			Assert.Equal(3.5f * 1.2f, c.GetComponent<Player_A>().MAXSPEED_X, 3);	// SpeedMode is applied where it is compared
 		}
 		Assert.Equal(1, s.flag_speed);
 		Assert.Equal(6.8f / 3 * 1.3f * 1.05f, s.rigidbody.velocity.x, 3);

@@ -153,6 +153,13 @@ public class GoalTests
 		GoalScenes.Press(pad);
 		Assert.Equal(1f, pad.transform.localScale.x);
 		Engine.Run(0.2f);
+		// The pointer passing over Menu leaves it shown.
+		GameObject menu = screen.FindChild("Menu").gameObject;
+		Engine.MouseOver = menu;
+		Engine.Frame();
+		Engine.MouseOver = null;
+		Engine.Frame();
+		Assert.True(menu.renderer.enabled);
 		Play.Tap(GameObject.Find("GoalScreen(Clone)/NextStage"));
 		Assert.Equal("Stage2", Application.loadedLevelName);
 		Assert.Empty(Engine.Errors);
@@ -203,8 +210,10 @@ public class GoalTests
 		Play.Tap(GameObject.Find("Pose(Clone)/Cancel"));
 		Assert.Null(GameObject.Find("Pose(Clone)"));
 		GoalScenes.Key(KeyCode.Escape);
+		Assert.NotNull(OmotenashiManager.instance.LastAd);
 		GoalScenes.Key(KeyCode.Escape);
 		Assert.Null(GameObject.Find("Pose(Clone)"));
+		Assert.Null(OmotenashiManager.instance.LastAd);	// the board's ad goes with it
 		Assert.Equal(1f, Time.timeScale);
 		GameObject.Find("Main Camera/Pose").SendMessage("OnApplicationPause", true);
 		Play.Tap(GameObject.Find("Pose(Clone)/Menu"));

@@ -44,7 +44,7 @@ public class OmotenashiManager : SingletonBase<OmotenashiManager>
 	public enum PopUp { Bottom_Left }
 
 	public bool BannerShown;	// the banner is up
-	public string LastAd;
+	public string LastAd;	// the ad up, until HideAd
 	public string LastPopUp;
 
 	public void ShowAd(int id)
@@ -76,6 +76,7 @@ public class OmotenashiManager : SingletonBase<OmotenashiManager>
 	public void HideAd()
 	{
 		BannerShown = false;
+		LastAd = null;
 		Debug.Log("OmotenashiManager: HideAd");
 	}
 
