@@ -36,37 +36,37 @@ public class AudioPlayer : SingletonMonoBehaviour<AudioPlayer> {
 		
 		//ポーズ機能
 		if (Time.timeScale == 0) {
-			SingletonMonoBehaviour<AudioManager>.Instance.isPose = true;
+			AudioManager.Instance.isPose = true;
 		} else {
-			SingletonMonoBehaviour<AudioManager>.Instance.isPose = false;
+			AudioManager.Instance.isPose = false;
 		}
 
 		if (fadeOut > 0) { 
 			//指定した時間をかける
 			t += Time.deltaTime;
 			// Falls from 0.5 to 0 over fadeOut seconds, e.g. fadeOut 2 gives 0.25 after 1 s.
-			SingletonMonoBehaviour<AudioManager>.Instance.bgmSource.volume = 0.5f - t / (2 * fadeOut);
+			AudioManager.Instance.bgmSource.volume = 0.5f - t / (2 * fadeOut);
 			//指定した時間が経ったら
 			if(t >= fadeOut) {
 				//音を消す
-				SingletonMonoBehaviour<AudioManager>.Instance.bgmSource.volume = 0;
-				SingletonMonoBehaviour<AudioManager>.Instance.StopBGM();
+				AudioManager.Instance.bgmSource.volume = 0;
+				AudioManager.Instance.StopBGM();
 				t = 0;
 				// Set negative so the fade branch stops and scene music can resume.
 				fadeOut = -1;
 				//フラグを折る
-				SingletonMonoBehaviour<AudioManager>.Instance.isPlay = false;
+				AudioManager.Instance.isPlay = false;
 			}
 		} else if (sceneName == "MainMenu") {
-			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_menu");
+			AudioManager.Instance.PlayBGM("bgm_menu");
 			isTitle = true;
 		} else if (sceneName == "StageSelect" && !isTitle) {
-			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_menu");
+			AudioManager.Instance.PlayBGM("bgm_menu");
 		} else if (sceneName == "Ending" || sceneName == "Opning") {
-			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_stage");
+			AudioManager.Instance.PlayBGM("bgm_stage");
 			isTitle = false;
 		} else if(sceneName.Substring(0,5) == "Stage" && sceneName.Substring(5,1) != "S") {
-			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_stage");
+			AudioManager.Instance.PlayBGM("bgm_stage");
 			isTitle = false;
 		}
 		
@@ -78,7 +78,7 @@ public class AudioPlayer : SingletonMonoBehaviour<AudioPlayer> {
 		sceneName = Application.loadedLevelName;
 		// Stops the old track on these scenes so the new one starts fresh.
 		if(sceneName == "MainMenu" || sceneName == "Ending" || sceneName == "Stage1"){
-			SingletonMonoBehaviour<AudioManager>.Instance.StopBGM();
+			AudioManager.Instance.StopBGM();
 		}
 	}
 	
@@ -89,7 +89,7 @@ public class AudioPlayer : SingletonMonoBehaviour<AudioPlayer> {
 	
 	//ステージを選択したときに呼ばれる
 	public void SelectStage() {
-		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("button");
+		AudioManager.Instance.PlaySE("button");
 	}
 
 	public void FadeOut(float t) {
@@ -102,9 +102,9 @@ public class AudioPlayer : SingletonMonoBehaviour<AudioPlayer> {
 
 	public void InitBGM(){
 		//初期化　再度ゲームをもらうと初めから何回でもできるのでBGMの大きさを戻す
-		SingletonMonoBehaviour<AudioManager>.Instance.bgmSource.pitch = 1f;
+		AudioManager.Instance.bgmSource.pitch = 1f;
 		// Resets pitch and volume so a replay does not keep earlier changes.
-		SingletonMonoBehaviour<AudioManager>.Instance.bgmSource.volume = 0.2f;
-		SingletonMonoBehaviour<AudioManager>.Instance.isPlay = true;
+		AudioManager.Instance.bgmSource.volume = 0.2f;
+		AudioManager.Instance.isPlay = true;
 	}
 }

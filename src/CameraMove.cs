@@ -128,7 +128,7 @@ public class CameraMove : MonoBehaviour {
 		if (t_quit > 0.8f && EscapeFlag == false && Input.GetKey(KeyCode.Escape)) {
 			rigidbody.velocity = new Vector3(0f,0f,0f);
 			//決定音
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+			AudioManager.Instance.PlaySE("Yajirusi");
 			//透明ブロックを張る
 			DeadIllust.renderer.material.color = new Color(0,0,0,0.4f);
 			Instantiate(Resources.Load("Prefabs/QuitBoard"));
@@ -154,7 +154,7 @@ public class CameraMove : MonoBehaviour {
 
 				//決定音
 				if (SoundFlag) {
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					SoundFlag = false;
 				}
 			}

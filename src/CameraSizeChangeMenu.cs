@@ -130,8 +130,8 @@ public class CameraSizeChangeMenu : MonoBehaviour {
 	
 	void  Start (){
 		// Hides any ad still on screen before showing this menu's ad.
-		SingletonBase<OmotenashiManager>.instance.HideAd();
-		SingletonBase<OmotenashiManager>.instance.ShowAd(3);
+		OmotenashiManager.instance.HideAd();
+		OmotenashiManager.instance.ShowAd(3);
 	}
 	
 	void  FixedUpdate (){

@@ -62,7 +62,7 @@ public class CatsVoice : MonoBehaviour {
 			DataSave	= myencrypt.MyEncryption ("CatsType");
 			SaveDataManager.SetInt(DataSave, CatType);
 			googleplay.StageSelectTouch();
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("neko07");
+			AudioManager.Instance.PlaySE("neko07");
 		}
 	}
 }

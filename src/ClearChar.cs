@@ -43,8 +43,8 @@ public class ClearChar : MonoBehaviour {
                 if (scene1.LastGoal == false && t >= 1.0f)
                 {
                     // BGMを消していく
-                    SingletonMonoBehaviour<AudioPlayer>.Instance.FadeOut(0.2f);
-                    SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Lastgoal");
+                    AudioPlayer.Instance.FadeOut(0.2f);
+                    AudioManager.Instance.PlaySE("Lastgoal");
                     SaveDataManager.Save();
                     GetComponent<Animator>().SetBool("Clear", true);
                     FirstFlag = false;

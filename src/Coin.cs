@@ -61,7 +61,7 @@ public class Coin : MonoBehaviour
         if ((Collision_Flag == false) && (collision.gameObject.tag == "Child_Player"))
         {
             // コイン回収する際の効果音を鳴らす
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Star");
+            AudioManager.Instance.PlaySE("Star");
             
             // コイン獲得したら
             Collision_Flag = true;

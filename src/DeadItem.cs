@@ -30,7 +30,7 @@ public class DeadItem : MonoBehaviour {
             // Nothing guards against repeats, so every entry reports Matatabi(1) and plays the
             // sound again.
             googleplay.Matatabi(1);
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("neko02");
+            AudioManager.Instance.PlaySE("neko02");
         }
     }
 }

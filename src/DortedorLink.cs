@@ -81,7 +81,7 @@ public class DortedorLink : MonoBehaviour {
 			if(Input.GetMouseButtonUp(0) && PushFlag){
 				if(gameObject.name == "DortedorLogo"){
 					googleplay.BrouseVisit (1);
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					url="http://www.studio-one.example/";
 					Application.OpenURL(url);
 					// Clearing StartFlag and t blocks another open for 0.7 s, so one tap cannot
@@ -92,7 +92,7 @@ public class DortedorLink : MonoBehaviour {
 					transform.localPosition = new Vector3(transform.localPosition.x, 0 , transform.localPosition.z);
 				}else if(gameObject.name == "Garvevik"){
 					googleplay.BrouseVisit (2);
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					url="https://game-two.example";
 					Application.OpenURL(url);
 					StartFlag = false;

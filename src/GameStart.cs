@@ -58,7 +58,7 @@ public class GameStart : MonoBehaviour {
 						if(gameObject.tag == "GameStart"){
 							Camera.GetComponent<CameraMove>().GameStartFlag = true;
 							ColFlag = true;
-							SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+							AudioManager.Instance.PlaySE("StartButton");
 							gameObject.GetComponent<Animator>().SetBool ("Push", false);
 						}
 					}

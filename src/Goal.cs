@@ -62,7 +62,7 @@ public class Goal : MonoBehaviour
                 return;
             }
             collision.transform.parent.gameObject.GetComponent<Player_A>().colFlag = true;
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Goal");
+            AudioManager.Instance.PlaySE("Goal");
 
             // ラストゴールが設置されていない時
             if (LastGoalFlag == false)

@@ -78,7 +78,7 @@ public class GoalScreen : MonoBehaviour {
 
 			// The clear ad is requested before any child lookup, so it fires even if a later
 			// FindChild throws on a missing child.
-			SingletonBase<OmotenashiManager>.instance.ShowAd( TKConstants.SHOWAD.CLEAR);
+			OmotenashiManager.instance.ShowAd( TKConstants.SHOWAD.CLEAR);
 
 		MBoard = transform.FindChild("Board").gameObject;
 		MBoard.renderer.enabled = true;

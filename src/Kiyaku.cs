@@ -115,7 +115,7 @@ public class Kiyaku : MonoBehaviour {
 			if (Input.GetMouseButtonUp (0) && PushFlag == true) {
 				if(gameObject.name=="Kiyaku")
 				{
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					animator.SetBool("Push",false);
 					url = ServerUrlManager.KiyakuUrl;
 					Application.OpenURL(url);
@@ -126,7 +126,7 @@ public class Kiyaku : MonoBehaviour {
 				}
 				else if(gameObject.name=="Toiawase")
 				{
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					OptionCreate = gameObject.transform.parent.gameObject;
 					animator.SetBool("Push",false);
 					t=0;
@@ -139,7 +139,7 @@ public class Kiyaku : MonoBehaviour {
 
 				else if(gameObject.name=="Jisseki")
 				{
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					StartFlag=false;
 					t=0;
 					animator.SetBool("Push",false);
@@ -150,7 +150,7 @@ public class Kiyaku : MonoBehaviour {
 				else if(gameObject.name=="Google")
 				{if(LoginSet==false)
 					{
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 					StartFlag=false;
 					t=0;
 					animator.SetBool("Push",false);
@@ -162,7 +162,7 @@ public class Kiyaku : MonoBehaviour {
 			
 				else if(gameObject.name=="Twitter")
 				{
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+					AudioManager.Instance.PlaySE("StartButton");
 
 					SNSConnecterManager.TwitterPost("かわいい猫たちと旅をしよう！ 横スクロール2Dアクション！「パタパタ!!にゃんこ」　"	+ProductManager.productPage + "   #パタにゃん #ちょゲつく");
 					StartFlag=false;

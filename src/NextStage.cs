@@ -93,7 +93,7 @@ public class NextStage : MonoBehaviour {
             // stage 3 loads "Stage4"; that scene must exist.
             NextStageNumber = Camera.GetComponent<MISSION>().StageNumber + 1;
             AudioManager.Instance.PlaySE("NextStage");
-            SingletonBase<OmotenashiManager>.instance.HideAd();
+            OmotenashiManager.instance.HideAd();
             Application.LoadLevel("Stage" + NextStageNumber);
             Push.GetComponent<Renderer>().enabled = false;
         }

@@ -30,7 +30,7 @@ public class Nikukyu : MonoBehaviour {
 
 		if (renderer.enabled == true) {
 						if (Input.GetMouseButtonDown (0)) {
-							SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("nikukyu");
+							AudioManager.Instance.PlaySE ("nikukyu");
 						}
 			if (Input.GetMouseButtonDown (0)) {
 				// The z scale is built from y, so z only matches the original when the x, y and z

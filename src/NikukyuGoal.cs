@@ -36,7 +36,7 @@ public class NikukyuGoal : MonoBehaviour {
 
 		if (SEFlag == true && renderer.enabled == true) {
 						if (Input.GetMouseButtonDown (0)) {
-								SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("nikukyu");
+								AudioManager.Instance.PlaySE ("nikukyu");
 						}
 						if (Input.GetMouseButtonDown (0)) {
 								transform.localScale = new Vector3 (transform.localScale.x + 0.4F, transform.localScale.y + 0.4F, transform.localScale.y + 0.4F);

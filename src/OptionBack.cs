@@ -60,7 +60,7 @@ public class OptionBack : MonoBehaviour {
 	void OnMouseOver(){
 		if(UnityEngine.Input.touchCount >1){return;}
 		if (StartFlag == true && Input.GetMouseButtonUp (0)) {
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Menu");
+			AudioManager.Instance.PlaySE ("Menu");
 			GetComponent<Animator>().SetBool("Push",false);
 			// OptionFlag is cleared before the destroy so the creator can open a new board.
 			OptionCreate.GetComponent<OptionBoardCreate>().OptionFlag=false;

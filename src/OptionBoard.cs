@@ -75,7 +75,7 @@ public class OptionBoard : MonoBehaviour {
 		// closes only once.
 		if (StartFlag && Input.GetKey (KeyCode.Escape)) {
 			Camera.transform.GetComponent<CameraSizeChangeMenu> ().t_escape = 0.0f;
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Menu");
+			AudioManager.Instance.PlaySE ("Menu");
 			// Resetting OptionFlag lets the option button spawn a new board again.
 			OptionCreate.GetComponent<OptionBoardCreate> ().OptionFlag = false;
 			DeadIllust.renderer.material.color = new Color (0.0f, 0.0f, 0.0f, 0.0f);
@@ -232,7 +232,7 @@ public class OptionBoard : MonoBehaviour {
 		 if (Input.touchCount>1) return;
 
 		if (StartFlag && Input.GetMouseButtonUp(0)){
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Menu");
+			AudioManager.Instance.PlaySE ("Menu");
 			OptionCreate.GetComponent<OptionBoardCreate> ().OptionFlag = false;
 			DeadIllust.renderer.material.color = new Color (0.0f, 0.0f, 0.0f, 0.0f);
 			StartFlag = false;

@@ -71,7 +71,7 @@ public class OptionBoardCreate : MonoBehaviour {
 
 			//クリック時、Optionボードを生成
 			if (StartFlag && Input.GetMouseButtonUp (0)) {
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("StartButton");
+				AudioManager.Instance.PlaySE ("StartButton");
 				GetComponent<Animator>().SetBool ("Push", false);
 				OptionFlag = true;
 		

@@ -53,7 +53,7 @@ public class OptionButton : MonoBehaviour {
 		if (Input.GetMouseButtonUp (0)) {
 			//閉じるボタン
 			if (this.gameObject.name == "Close") {
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Cancel");
+				AudioManager.Instance.PlaySE ("Cancel");
 				// Object tagged Option must carry an Option component; clearing its flags lets the
 				// options open again.
 				Option.GetComponent<Option>().OptionFlag = false;
@@ -62,14 +62,14 @@ public class OptionButton : MonoBehaviour {
 				Destroy (OptionPlate);
 			}else if (this.gameObject.name == "Policy") {
 
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Menu");
+				AudioManager.Instance.PlaySE ("Menu");
 
 				url = "https://www.google.co.jp/";
 				Application.OpenURL (url);
 
 			}else if (this.gameObject.name == "Inquiry") {
 
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Menu");
+				AudioManager.Instance.PlaySE ("Menu");
 
 				url = "https://inquiry.example/sp/inquiry/game/form.php";
 				Application.OpenURL (url);

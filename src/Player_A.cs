@@ -346,7 +346,7 @@ public class Player_A : MonoBehaviour
 							// The tap sound plays only when the tap lands on layer 13, before the
 							// goal, and while the game is not paused.
 							if (Physics2D.Raycast (tapPoint, -Vector2.up, 0f, layerMask) && !Camera_obj.GetComponent<Scene1> ().GoalFlag && Time.timeScale != 0) {
-								SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("neko01");
+								AudioManager.Instance.PlaySE ("neko01");
 							}
 						}
 
@@ -643,7 +643,7 @@ public class Player_A : MonoBehaviour
 				GoalSpeedX = GoalTempX / Mathf.Sqrt (GoalTempX * GoalTempX + GoalTempY * GoalTempY);
 				GoalSpeedY = GoalTempY / Mathf.Sqrt (GoalTempX * GoalTempX + GoalTempY * GoalTempY);
 				FirstGoalFrag = false;
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Goal");
+				AudioManager.Instance.PlaySE ("Goal");
 			}
 			rigidbody2D.velocity = new Vector3 (GoalSpeedX * GoalSpeedRatio, GoalSpeedY * GoalSpeedRatio, 0);
 			break;
@@ -661,7 +661,7 @@ public class Player_A : MonoBehaviour
 			// exact float comparison.
 			if (transform.position.x == scene1.FormerPosition) 
 			{
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("wing");
+				AudioManager.Instance.PlaySE ("wing");
 			}
 		}
 	}
@@ -810,7 +810,7 @@ public class Player_A : MonoBehaviour
 	void OnBecameVisible () 
 	{
 		//画面内に戻ってきたらフラグはfalse
-		SingletonMonoBehaviour<AudioManager>.Instance.isPlay = true;
+		AudioManager.Instance.isPlay = true;
 		enabled_Player = true;
 		OffscreenStart = false;
 	}
@@ -823,8 +823,8 @@ public class Player_A : MonoBehaviour
 	{
 		if (isStart) 
 		{
-			SingletonMonoBehaviour<AudioPlayer>.Instance.InitBGM ();
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("neko07");
+			AudioPlayer.Instance.InitBGM ();
+			AudioManager.Instance.PlaySE ("neko07");
 			Init ();
 		}
 	}

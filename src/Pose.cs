@@ -210,7 +210,7 @@ public class Pose : MonoBehaviour {
 		// Restores normal time on close; pausing is assumed to have set timeScale elsewhere.
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Time.timeScale = 1.0f;
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Cancel");
+			AudioManager.Instance.PlaySE ("Cancel");
 			OmotenashiManager.instance.HideAd();
 			Destroy (this.gameObject);
 		}

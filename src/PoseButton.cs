@@ -80,20 +80,20 @@ public class PoseButton : MonoBehaviour {
 					// Time must be resumed before the pause screen is destroyed, or the game stays
 					// frozen.
 					Time.timeScale = 1.0f;
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Cancel");
+					AudioManager.Instance.PlaySE ("Cancel");
 					OmotenashiManager.instance.HideAd();
 					Destroy (Pose);
 				}else if (this.gameObject.name == "Menu") {
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Menu");
+					AudioManager.Instance.PlaySE ("Menu");
 					OmotenashiManager.instance.HideAd();
 					// Loading StageSelect leaves timeScale unchanged here.
 					Application.LoadLevel("StageSelect");
 				}else if (this.gameObject.name == "Right") {
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Yajirusi");
+					AudioManager.Instance.PlaySE ("Yajirusi");
 					// Right and Left step the pause page by one in each direction.
 					Pose.GetComponent<Pose>().ScreenChange(1);
 				}else if (this.gameObject.name == "Left") {
-					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("Yajirusi");
+					AudioManager.Instance.PlaySE ("Yajirusi");
 					Pose.GetComponent<Pose>().ScreenChange(-1);
 				}else{
 				}

@@ -52,7 +52,7 @@ public class QuitBoard: MonoBehaviour
 		// Back key is only honoured on Android; other platforms dismiss by tapping the board.
 		if(StartFlag == true && (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))) 
 		{
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+			AudioManager.Instance.PlaySE("Yajirusi");
 			DeadIllust.renderer.material.color = new Color(0f,0f,0f,0f);
 			Camera.rigidbody.velocity = new Vector3 (1f, 0.0f, 0);
 			Camera.transform.GetComponent<CameraMove>().EscapeFlag = false;
@@ -75,7 +75,7 @@ public class QuitBoard: MonoBehaviour
 		} 
 		if(StartFlag == true && Input.GetMouseButtonUp (0)) 
 		{
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+			AudioManager.Instance.PlaySE("Yajirusi");
 			DeadIllust.renderer.material.color = new Color(0f,0f,0f,0f);
 			Camera.rigidbody.velocity = new Vector3 (1f, 0.0f, 0);
 			Camera.transform.GetComponent<CameraMove>().EscapeFlag = false;

@@ -88,7 +88,7 @@ public class QuitCancel : MonoBehaviour {
 		if(StartFlag == true && Input.GetMouseButtonUp (0) && PushFlag == true) 
 		{
 
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Cancel");
+			AudioManager.Instance.PlaySE("Cancel");
 			GetComponent<Animator>().SetBool("Push", false);
 			PushFlag = false;
 			// Destroying the parent board also destroys this button at frame end, so the remaining

@@ -71,7 +71,7 @@ public class QuitYes : MonoBehaviour {
 		// runs.
 		if(StartFlag == true && Input.GetMouseButtonUp (0) && PushFlag == true) 
 		{
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Menu");
+			AudioManager.Instance.PlaySE("Menu");
 			GetComponent<Animator>().SetBool("Push", false);
 			PushFlag = false;
 			Application.Quit();

@@ -375,7 +375,7 @@ public class Scene1 : MonoBehaviour {
 
                             if (DeadSEFlag) {
                                 DeadSEFlag = false;
-                                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("ScrollDead");
+                                AudioManager.Instance.PlaySE("ScrollDead");
                             }
                             Pose.SetActive(false);
                             DeadFlag = true;
@@ -549,7 +549,7 @@ public class Scene1 : MonoBehaviour {
     }
     IEnumerator GoShowPopUp() {
         yield return new WaitForSeconds(2.3f);
-        SingletonBase<OmotenashiManager>.instance.ShowPopUp(1);
+        OmotenashiManager.instance.ShowPopUp(1);
         yield break;
     }
     /// <summary>

@@ -16,14 +16,14 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour
     public static T Instance
     {
         get {
-            if (SingletonMonoBehaviour<T>.instance == null) {
+            if (instance == null) {
                 // まず各派生クラス内でアタッチしているものを探していく
-                SingletonMonoBehaviour<T>.instance = (T)FindObjectOfType(typeof(T));
-                if (SingletonMonoBehaviour<T>.instance == null) {
+                instance = (T)FindObjectOfType(typeof(T));
+                if (instance == null) {
                     Debug.LogError(typeof(T) + "is nothing");
                 }
             }
-            return SingletonMonoBehaviour<T>.instance;
+            return instance;
         }
     }
 }

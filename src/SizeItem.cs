@@ -42,7 +42,7 @@ public class SizeItem : MonoBehaviour {
 			//大きくなるアイテムの場合大きくなる
 			if (collision.gameObject.tag == "Child_Player" && this.gameObject.tag == "BigItem") {
                 Col.gameObject.SetActive(false);
-                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Big");
+                AudioManager.Instance.PlaySE("Big");
                 Collision_Frag = true;
 				this.renderer.enabled = false;
 				this.collider2D.enabled = false;
@@ -51,7 +51,7 @@ public class SizeItem : MonoBehaviour {
 			//小さくなるアイテムの場合小さくなる
 			else if (collision.gameObject.tag == "Child_Player" && this.gameObject.tag == "SmallItem") {
                 Col.gameObject.SetActive(false);
-                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Small");
+                AudioManager.Instance.PlaySE("Small");
                 Collision_Frag = true;
 				this.renderer.enabled = false;
 				this.collider2D.enabled = false;

@@ -72,7 +72,7 @@ public class SoundOnOff : MonoBehaviour {
 			}
 			//押していないとき
 			if (Input.GetMouseButtonUp (0) && !PushFlag) {
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+				AudioManager.Instance.PlaySE("StartButton");
 				StartFlag = false;
 				t = 0f;
 				// SoundSwitch true means muted: music and effects stop.
@@ -87,12 +87,12 @@ public class SoundOnOff : MonoBehaviour {
 
 			//サウンドが鳴っていたら
 			else if (Input.GetMouseButtonUp (0) && PushFlag) {
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+				AudioManager.Instance.PlaySE("StartButton");
 				StartFlag = false;
 				t = 0f;
 				audiomanager.SoundSwitch = false;
 				// Unmuting always resumes the menu track.
-				SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_menu");
+				AudioManager.Instance.PlayBGM("bgm_menu");
 				GetComponent<Animator>().SetBool("Push",false);
 				transform.localPosition = new Vector3(transform.localPosition.x, 0.85f, transform.localPosition.z);
 				PushFlag = false;

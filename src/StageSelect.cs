@@ -195,8 +195,8 @@ public class StageSelect : MonoBehaviour {
 				Camera.transform.GetComponent<CameraSizeChangeMenu>().SelectFlag = true;
 				FadeOutFlag = true;
 				ColFlag = true;
-				SingletonBase<OmotenashiManager>.instance.HideAd();
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("NextStage");
+				OmotenashiManager.instance.HideAd();
+				AudioManager.Instance.PlaySE("NextStage");
 
 				
 			}

@@ -42,7 +42,7 @@ public class StageStart : MonoBehaviour {
 	void Awake()
 	{
 		// Argument 4 passed to ShowAd; the ad is hidden again when the start button is pressed.
-		SingletonBase<OmotenashiManager>.instance.ShowAd(4);
+		OmotenashiManager.instance.ShowAd(4);
 
 		NBoard = gameObject.transform.FindChild("Board").gameObject;
 		NBoard.renderer.enabled = false;

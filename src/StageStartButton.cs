@@ -103,11 +103,11 @@ public class StageStartButton : MonoBehaviour {
 			Push.renderer.enabled = false;
 			Camera.GetComponent<Scene1>().GameStartFlag = true;
 
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("StartButton");
+			AudioManager.Instance.PlaySE("StartButton");
 
 			// Restores normal time in case it was changed while the board was shown.
 			Time.timeScale = 1f;
-			SingletonBase<OmotenashiManager>.instance.HideAd();
+			OmotenashiManager.instance.HideAd();
 			// Destroying the parent board also removes this button.
 			Destroy(stagestart);
 			

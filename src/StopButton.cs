@@ -62,7 +62,7 @@ public class StopButton : MonoBehaviour {
         if (Input.touchCount > 1) return;
 		if(PoseFlag == false && Input.GetMouseButtonUp(0))
 		{
-	        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Pose");
+	        AudioManager.Instance.PlaySE("Pose");
 			Time.timeScale = 0f;	
 			Instantiate (Resources.Load ("Prefabs/Pose"));
 			PoseFlag = true;

@@ -79,7 +79,7 @@ public class TutorialDead : MonoBehaviour {
 			if(SEFlag == true)
 			{
 				//まだSE鳴らしてない場合は鳴らす
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+				AudioManager.Instance.PlaySE("Yajirusi");
 				// Sound plays once per board. It is rearmed when Board2 takes over.
 				SEFlag = false;
 			}
@@ -141,7 +141,7 @@ public class TutorialDead : MonoBehaviour {
 			//SEの再生
 			if(SEFlag == true)
 			{
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+				AudioManager.Instance.PlaySE("Yajirusi");
 				SEFlag = false;
 			}
 			t1+= Time.deltaTime;

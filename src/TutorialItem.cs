@@ -55,7 +55,7 @@ public class TutorialItem : MonoBehaviour {
 		{
 			if(SEFlag == true)
 			{
-			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+			AudioManager.Instance.PlaySE("Yajirusi");
 			SEFlag = false;
 			}
 			// Time still runs while the board grows, so the camera is held still each frame.

@@ -41,7 +41,7 @@ public class TutorialMatatabi : MonoBehaviour {
 		{
 			if(SEFlag == true)
 			{
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Yajirusi");
+				AudioManager.Instance.PlaySE("Yajirusi");
 				SEFlag = false;
 			}
 			//大きさを変えたい

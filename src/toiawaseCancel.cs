@@ -50,7 +50,7 @@ public class toiawaseCancel : MonoBehaviour {
 		}
 		if(StartFlag){
 			if(Input.GetMouseButtonUp(0) && PushFlag){
-				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Cancel");
+				AudioManager.Instance.PlaySE("Cancel");
 				// OptionBoard sits on the grandparent of this button.
 				OptionCreate = transform.parent.gameObject.transform.parent.gameObject;
 				OptionCreate.GetComponent<OptionBoard>().ConfirmCancelFlag = true;

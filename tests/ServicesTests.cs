@@ -56,7 +56,7 @@ public class ServicesTests
 		Engine.Frame();
 		Engine.Load("MainMenu");
 		Engine.Frame();
-		OmotenashiManager ads = SingletonBase<OmotenashiManager>.instance;
+		OmotenashiManager ads = OmotenashiManager.instance;
 		Assert.True(ads.BannerShown);
 		Assert.Equal("popup Bottom_Left", ads.LastPopUp);
 		Vector3 col = GameObject.Find("BannerCol").transform.position;
@@ -65,7 +65,7 @@ public class ServicesTests
 
 		Engine.Load("StageSelect");
 		Engine.Frame();
-		Assert.False(SingletonBase<OmotenashiManager>.instance.BannerShown);
+		Assert.False(OmotenashiManager.instance.BannerShown);
 		Assert.Empty(Engine.Errors);
 	}
 
