@@ -42,7 +42,7 @@ public class Gear : MonoBehaviour {
         else
         {
             // A torque of 5 is applied every frame this branch runs, with the default force mode.
-            GetComponent<Rigidbody2D>().AddTorque(5.0f);
+            GetComponent<Rigidbody2D>().AddTorque(FORCERATE);
             ForwardRotate = transform.rotation.z;
         }
         // Shows the last recorded value in the inspector.

@@ -45,8 +45,8 @@ public class GooglePlay : MonoBehaviour {
 			t += Time.deltaTime;
 			if (t > 2.0f){
 				// The same batch total goes to two achievements with targets 10 and 20.
-				this.gameservicemanager.Progress("またたび依存症",(double)MatatabiDeath,10);
-				this.gameservicemanager.Progress("またたび中毒",(double)MatatabiDeath,20);
+				gameservicemanager.Progress("またたび依存症",MatatabiDeath,10);
+				gameservicemanager.Progress("またたび中毒",MatatabiDeath,20);
 
 				t = 0;
 				// Only the batch total is cleared. MatatabiDeath_i keeps the session total.

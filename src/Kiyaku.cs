@@ -101,10 +101,10 @@ public class Kiyaku : MonoBehaviour {
 	void OnMouseOver(){
 		// A touch with more than one finger is ignored, so a pinch or two-finger tap does not
 		// count as a press.
-		if(UnityEngine.Input.touchCount >1){return;}
+		if(Input.touchCount >1){return;}
 		if (StartFlag == true) {
 			
-			if(UnityEngine.Input.GetMouseButton(0))
+			if(Input.GetMouseButton(0))
 			{
 				animator.SetBool("Push",true);
 				PushFlag=true;

@@ -35,7 +35,7 @@ public class Logo : MonoBehaviour {
 	void Update () {
 		
 		Color color = m_spRend.color;
-		if(m_eSeq != eSeq.init && (Input.touchCount) > 0)
+		if(m_eSeq != eSeq.init && Input.touchCount > 0)
 		{
 			
 			if (Input.GetTouch(0).phase == TouchPhase.Ended) {

@@ -193,8 +193,7 @@ public class MISSION : MonoBehaviour {
             // below.
             if ((myencrypt.MyDecryption(PlayerPrefs.GetString(dataSaveKey)) != null) && myencrypt.MyDecryption(PlayerPrefs.GetString(dataSaveKey)) != "0") // 復号化して値が0じゃない場合
             {
-                string sValue;
-                sValue = myencrypt.MyDecryption(PlayerPrefs.GetString(dataSaveKey));
+                string sValue = myencrypt.MyDecryption(PlayerPrefs.GetString(dataSaveKey));
                 // 回数記録取得
                 if (sValue != string.Empty) // データがカラじゃない場合
                 {

@@ -26,7 +26,7 @@ public class MenuBack : MonoBehaviour {
 	} 
 	
 	void OnMouseOver(){
-		if(UnityEngine.Input.touchCount >1){return;}
+		if(Input.touchCount >1){return;}
 		if (Input.GetMouseButtonUp (0)) {
 			// Resets timeScale so the stage select does not stay paused after leaving a paused
 			// screen.

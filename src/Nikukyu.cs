@@ -26,7 +26,7 @@ public class Nikukyu : MonoBehaviour {
 	
 	}
 	void OnMouseOver(){
-		if(UnityEngine.Input.touchCount >1){return;}
+		if(Input.touchCount >1){return;}
 
 		if (renderer.enabled == true) {
 						if (Input.GetMouseButtonDown (0)) {

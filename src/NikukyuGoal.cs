@@ -9,8 +9,6 @@ public class NikukyuGoal : MonoBehaviour {
 	public float InitialSizeX;
 	public float InitialSizeY;
 	public float InitialSizeZ;
-	public NikukyuGoal() {
-	}
 	void Start () {
 		SEFlag = true;
 		InitialSizeX = transform.localScale.x;
@@ -32,7 +30,7 @@ public class NikukyuGoal : MonoBehaviour {
 
 	
 	void OnMouseOver(){
-		if(UnityEngine.Input.touchCount >1){return;}
+		if(Input.touchCount >1){return;}
 
 		if (SEFlag == true && renderer.enabled == true) {
 						if (Input.GetMouseButtonDown (0)) {
@@ -44,8 +42,7 @@ public class NikukyuGoal : MonoBehaviour {
 				}
 	}
 	/// <summary>
-	/// Takes no arguments and is not called in this file, which fits an animation event or
-	/// SendMessage target.
+	/// Called by an animation event: turns the tap reaction back on.
 	/// </summary>
 	void NikukyuuFlag()
 	{

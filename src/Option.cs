@@ -1,10 +1,10 @@
 using UnityEngine;
 //オプションボタンのスクリプト
+/// <summary>
+/// Option button: opens one option board and blocks itself and the GameStart button while
+/// OptionFlag is set.
+/// </summary>
 public class Option : MonoBehaviour {
-	/// <summary>
-	/// Option button: opens one option board and blocks itself and the GameStart button while
-	/// OptionFlag is set.
-	/// </summary>
 	float t;
 	bool StartFlag;
 	public bool ColFlag;
@@ -62,7 +62,7 @@ public class Option : MonoBehaviour {
 	}
 
 	void OnMouseOver(){
-		if(UnityEngine.Input.touchCount >1){return;}
+		if(Input.touchCount >1){return;}
 		// ColFlag is never cleared in this script, so the button opens the board only once unless
 		// other code resets it.
 		if (StartFlag == true && ColFlag == false && OptionFlag == false) {

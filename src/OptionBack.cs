@@ -1,10 +1,10 @@
 using UnityEngine;
 //オプションを作るためのボードのスクリプト
+/// <summary>
+/// Close button for the option board: destroys the board, clears the creator's OptionFlag and
+/// sets the overlay to transparent.
+/// </summary>
 public class OptionBack : MonoBehaviour {
-	/// <summary>
-	/// Close button for the option board: destroys the board, clears the creator's OptionFlag and
-	/// sets the overlay to transparent.
-	/// </summary>
 	float t;
 	bool StartFlag;
 	private GameObject OptionBoard;
@@ -58,7 +58,7 @@ public class OptionBack : MonoBehaviour {
 			
 	}
 	void OnMouseOver(){
-		if(UnityEngine.Input.touchCount >1){return;}
+		if(Input.touchCount >1){return;}
 		if (StartFlag == true && Input.GetMouseButtonUp (0)) {
 			AudioManager.Instance.PlaySE ("Menu");
 			GetComponent<Animator>().SetBool("Push",false);

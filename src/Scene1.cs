@@ -477,7 +477,7 @@ public class Scene1 : MonoBehaviour {
                                 if (DeadIllust.renderer.material.color.a <= 1f) {
                                     // On the first play of this stage, the screen fades to black
                                     // over 9 seconds. After 10.8 seconds StageClearFlag is raised.
-                                    DeadIllust.renderer.material.color = alpha * t / (9f);
+                                    DeadIllust.renderer.material.color = alpha * t / 9f;
                                 }
                             }
                             //数秒待ってる間にお魚系のついたプレイヤーたちはゆっくり動いてほしい

@@ -6,7 +6,7 @@ public class TitleBackGround : MonoBehaviour {
 		// Use this for initialization
 		void Start () {
 				MoveFlag = false;
-				Camera = GameObject.FindWithTag (("MainCamera"));
+				Camera = GameObject.FindWithTag ("MainCamera");
 		}
 	
 		// Update is called once per frame

@@ -6,7 +6,7 @@ public class jimenLoop : MonoBehaviour {
 		public float Size;
 		// Use this for initialization
 		void Start () {
-				Camera = GameObject.FindWithTag (("MainCamera"));
+				Camera = GameObject.FindWithTag ("MainCamera");
 				// Size is the sprite's world width, so a tile wraps once it is a full width behind
 				// the camera.
 				Size = GetComponent<SpriteRenderer> ().bounds.size.x;
