@@ -92,12 +92,12 @@ public class AudioPlayer : SingletonMonoBehaviour<AudioPlayer> {
 		AudioManager.Instance.PlaySE("button");
 	}
 
-	public void FadeOut(float t) {
-		fadeOut = t;
+	public void FadeOut(float duration) {
+		fadeOut = duration;
 	}
 	
-	public void FadeIn(float t) {
-		fadeIn = t;
+	public void FadeIn(float duration) {
+		fadeIn = duration;
 	}
 
 	public void InitBGM(){

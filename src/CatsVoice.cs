@@ -49,9 +49,9 @@ public class CatsVoice : MonoBehaviour {
 			return;
 
 		if (Input.GetMouseButtonUp (0)) {
-			foreach (GameObject AllCat in Duplicates) {
-				AllCat.GetComponent<Animator>().SetBool ("SleepFlag", false);
-				AllCat.GetComponent<Animator>().SetBool ("AnimationStartFlag", false);
+			foreach (GameObject cat in Duplicates) {
+				cat.GetComponent<Animator>().SetBool ("SleepFlag", false);
+				cat.GetComponent<Animator>().SetBool ("AnimationStartFlag", false);
 				// Runs on every pass of the loop; only the tapped cat's parent ends with both
 				// flags on.
 				Parent.GetComponent<Animator>().SetBool ("AnimationStartFlag", true);

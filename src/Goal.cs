@@ -77,15 +77,15 @@ public class Goal : MonoBehaviour
                 // ゴールした１匹の座標を記録しておく
                 GoalPlayerPosition = GoalPlayer.transform.parent.transform.position.x;
                 //ゴールした子プレイヤーと同じ子プレイヤー以外を全て回して
-                foreach (GameObject s in Players)
+                foreach (GameObject player in Players)
                 {
                     // オフスクリーン状態じゃない奴（１体目はクリアしている）
                     // だけど、オフスクリーン書くと消されて処理されない奴
-                    if (s.activeSelf == true)
+                    if (player.activeSelf == true)
                     {
                         // 一体目のゴール判定をしていない子プレイヤーが
                         // 一体目のゴール判定したやつより左側にいたら
-                        if (s.transform.position.x < GoalPlayerPosition)
+                        if (player.transform.position.x < GoalPlayerPosition)
                         {
                             // 最後のゴールじゃない
                             LastFlag = false;
@@ -97,13 +97,13 @@ public class Goal : MonoBehaviour
                     }
                     // オフスクリーン状態じゃない奴（１体目はクリアしている）
                     // だけど、オフスクリーン書くと消されて処理されない奴
-                    if (s.activeSelf == true)
+                    if (player.activeSelf == true)
                     {
                         // 一体目のゴール判定したやつと位置が被っていて
-                        if (s.transform.position.x == GoalPlayerPosition)
+                        if (player.transform.position.x == GoalPlayerPosition)
                         {
                             // 猫のタイプの値が一体目のゴール判定したやつより小さかったら
-                            if (s.GetComponent<Player_A>().TypeOfCat < GoalPlayer.transform.parent.GetComponent<Player_A>().TypeOfCat)
+                            if (player.GetComponent<Player_A>().TypeOfCat < GoalPlayer.transform.parent.GetComponent<Player_A>().TypeOfCat)
                             {
                                 // 最後のゴールじゃない
                                 LastFlag = false;

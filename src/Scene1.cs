@@ -18,7 +18,7 @@ public class Scene1 : MonoBehaviour {
     private float CameraPotisionHigh;//カメラの位置。プレイヤーたちの動く幅の上辺
     private float SpeedIncrementRatio;//最高速度と最低速度の差/カメラ位置上辺-カメラ位置下辺
 
-    private float Temp;
+    private float PlayerX;
     public float FormerPosition;//プレイヤーリストの中で先頭のプレイヤーの位置をここにしまう
     public float FormerPositionY;//プレイヤーリストの中で先頭のプレイヤーのY軸をここにしまう
     private GameObject NowPlayer; //プレイヤーリストの中で先頭のプレイヤーの情報を得たりするため
@@ -335,14 +335,14 @@ public class Scene1 : MonoBehaviour {
                         //全てのプレイヤーを調べて一番右にいるプレイヤーの情報と生きてるか死んでるかを調べている
                         foreach (GameObject p in Players) {
                             if (p.activeSelf) {
-                                Temp = p.transform.position.x;
-                                if (FormerPosition < Temp) {
-                                    FormerPosition = Temp;
+                                PlayerX = p.transform.position.x;
+                                if (FormerPosition < PlayerX) {
+                                    FormerPosition = PlayerX;
                                     FormerPositionY = p.transform.position.y;
                                     NowPlayer = p;
                                 }
                                 //プレイヤーがカメラから見えなくなったら生存していないことにする。実際には不活性にしてるのでそこ調べてもわからないけど一応
-                                if (Temp <= (transform.position.x - 18)) {
+                                if (PlayerX <= (transform.position.x - 18)) {
                                     p.SetActive(false);
                                 }
                                 ActiveCount++;

@@ -14,7 +14,7 @@ public class SelectStageDB : MonoBehaviour {
 	private GooglePlay googleplay;
 	private bool FirstFlag;
 	
-	private bool M1ClearFlag;
+	private bool AllMissionsClearFlag;
 	/// <summary>
 	/// Arrays hold 9 slots but only indices 0 to 6 are filled; index 0 is a sentinel.
 	/// </summary>
@@ -37,7 +37,7 @@ public class SelectStageDB : MonoBehaviour {
 		ScreenY = Screen.height;
 		Aspect = ScreenY/ScreenX;
 
-		M1ClearFlag = true;
+		AllMissionsClearFlag = true;
 
 		for(i=0;i<9;i++)
 		{
@@ -122,7 +122,7 @@ public class SelectStageDB : MonoBehaviour {
 			// Any stage from 1 to 6 with a mission not cleared keeps the all-missions flag false.
 			if(mclear1[i] == 0 || mclear2[i] == 0 || mclear3[i] == 0)
 			{
-				M1ClearFlag = false;
+				AllMissionsClearFlag = false;
 			}
 			
 		}
@@ -184,7 +184,7 @@ public class SelectStageDB : MonoBehaviour {
 		googleplay = GameObject.FindWithTag("GameService").GetComponent<GooglePlay>();
 		// MissionComplete is called in Start so the GooglePlay component is looked up after all
 		// Awake calls.
-		if(M1ClearFlag == true)
+		if(AllMissionsClearFlag == true)
 		{
 			googleplay.MissionComplete();
 		}

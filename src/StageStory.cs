@@ -108,9 +108,9 @@ public class StageStory : MonoBehaviour
 				try {
 						// Decryption runs up to three times on the same stored string.
 						if (myencrypt.MyDecryption (PlayerPrefs.GetString (dataSaveKey)) != null && myencrypt.MyDecryption (PlayerPrefs.GetString (dataSaveKey)) != "0") {
-								string sAdClearNum = myencrypt.MyDecryption (PlayerPrefs.GetString (dataSaveKey));
-								if (sAdClearNum != string.Empty) {
-										stageClear = int.Parse (sAdClearNum);
+								string sValue = myencrypt.MyDecryption (PlayerPrefs.GetString (dataSaveKey));
+								if (sValue != string.Empty) {
+										stageClear = int.Parse (sValue);
 
 										if (stageClear != 0) {
 												//古い暗号化データとSaveDataManagerの値は別なので、SaveDataManagerあてにするためにここで移行させておくように
