@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 2: music and sound through AudioMaker and AudioPlayer as the scenes join them.
+// Music and sound through AudioMaker and AudioPlayer as the scenes join them.
 public class AudioTests
 {
 	// MainMenu as far as the music goes: what every scene holds, AudioMaker among it.

@@ -1,13 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 18-21 (cat flight, items, gimmicks, stage scenery) on stage 1, and the stage-run rules
+// Cat flight, items, gimmicks and stage scenery on stage 1, and the stage-run rules
 // they rest on.
 public class FlightTests
 {
 	static GameObject Body(GameObject cat, string name) { return cat.transform.FindChild(name).gameObject; }
 
-	// Job 18: climbs while held, falls when released, rolls on a floor contact, flies again after.
+	// Climbs while held, falls when released, rolls on a floor contact, flies again after.
 	[Fact]
 	public void CatClimbsFallsAndRollsOnContact()
 	{
@@ -63,7 +63,7 @@ public class FlightTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 19: a big and a small item resize the cats, a coin is held for the mission, matatabi
+	// A big and a small item resize the cats, a coin is held for the mission, matatabi
 	// knocks the cat out.
 	[Fact]
 	public void ItemsResizeCatsHoldCoinsAndKnockOut()
@@ -100,7 +100,7 @@ public class FlightTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 20: a sleeping cat jumps in as an extra cat, things fall when reached or touched, a
+	// A sleeping cat jumps in as an extra cat, things fall when reached or touched, a
 	// gear turns, wind pushes the cat.
 	[Fact]
 	public void GimmicksAddACatDropThingsAndBlow()
@@ -161,7 +161,7 @@ public class FlightTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 21: the layers move with the camera's scroll, each at its own rate, and wrap when
+	// The layers move with the camera's scroll, each at its own rate, and wrap when
 	// they leave view.
 	[Fact]
 	public void SceneryMovesWithTheCameraAndWraps()
@@ -199,7 +199,7 @@ public class FlightTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Issue 7: Converge pushes a cat 1 above the lead cat down, not one 0.3 below it.
+	// Converge pushes a cat 1 above the lead cat down, not one 0.3 below it.
 	[Fact]
 	public void ConvergePushesDownOnlyACatWellAboveTheLead()
 	{
@@ -247,7 +247,7 @@ public class FlightTests
 	{
 		GameObject mike = null, scot = null, cp = null, loop = null, fall = null, neko = null, big = null, coin = null, catnip = null;
 		Scene1 s = FlightScenes.Fly(() => {
-			// The Scottish cat was chosen on the stage select (job 13 saves it).
+			// The Scottish cat was chosen and saved on the stage select.
 			SaveDataManager.SetInt(GameObject.FindWithTag("EncryptManager").GetComponent<Passward>().MyEncryption("CatsType"), 1);
 			mike = GameObject.Find("Mike");
 			scot = Scenes.Cat("Scottish", 1, Vector3.zero);

@@ -4,10 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 22-27: goal and missions, goal screen, pause, speed mode, tutorials, enum file writer.
+// Goal and missions, goal screen, pause, speed mode, tutorials, enum file writer.
 public class GoalTests
 {
-	// Job 22: Mike reaches the goal with a second cat behind, which comes in last.
+	// Mike reaches the goal with a second cat behind, which comes in last.
 	[Fact]
 	public void GoalCountsTheClearJudgesMissionsAndCarriesTheLastCatOn()
 	{
@@ -121,7 +121,7 @@ public class GoalTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 23: all three missions earned in this play.
+	// All three missions earned in this play.
 	[Fact]
 	public void GoalScreenStampsOneAfterAnotherThenPerfectAndLoadsTheNextStage()
 	{
@@ -165,7 +165,7 @@ public class GoalTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 24: the pause button stops time; the board shows the stage and pages through help; Cancel
+	// The pause button stops time; the board shows the stage and pages through help; Cancel
 	// resumes; Menu goes to stage select.
 	[Fact]
 	public void PauseStopsTimeShowsStatusAndHelpAndCancelResumes()
@@ -221,7 +221,7 @@ public class GoalTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 25: each tap on the speed button steps every cat and the camera on.
+	// Each tap on the speed button steps every cat and the camera on.
 	[Fact]
 	public void SpeedButtonCyclesEveryCatAndTheCamera()
 	{
@@ -265,7 +265,7 @@ public class GoalTests
 		return board();
 	}
 
-	// Job 26: on a stage's first play only, each board grows in, stops time, pages on taps and resumes.
+	// On a stage's first play only, each board grows in, stops time, pages on taps and resumes.
 	[Fact]
 	public void TutorialBoardsShowOnTheFirstPlayStopTimeAndTapsPageOnAndResume()
 	{
@@ -294,7 +294,6 @@ public class GoalTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 27.
 	[Fact]
 	public void EnumWriterPutsEMaxLast()
 	{

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 3: save data through SaveDataManager (on ObscuredPrefs) and the scripts that read it.
+// Save data through SaveDataManager (on ObscuredPrefs) and the scripts that read it.
 public class SaveDataTests
 {
 	static Passward Key()

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 (user id), 5 (ads) and 6 (achievements).
+// The user id, ads and achievements.
 public class ServicesTests
 {
 	static GameServiceManager Services()
@@ -10,7 +10,7 @@ public class ServicesTests
 		return GameObject.FindWithTag("GameService").GetComponent<GameServiceManager>();
 	}
 
-	// Job 4: the first start stores an id and hands it over; the next start reads it back (a resume
+	// The first start stores an id and hands it over; the next start reads it back (a resume
 	// runs the read-back again, which only a saved id allows).
 	[Fact]
 	public void UserIdIsStoredOnFirstStartAndReadBackOnTheNext()
@@ -38,7 +38,7 @@ public class ServicesTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 5: the ad manager comes from the first scene and is kept; the banner and popup show on
+	// The ad manager comes from the first scene and is kept; the banner and popup show on
 	// MainMenu, the banner hides on StageSelect; BannerCol sits at the bottom centre, over the banner.
 	[Fact]
 	public void BannerShowsOnMainMenuAndHidesOnStageSelect()
@@ -69,7 +69,7 @@ public class ServicesTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 6: a clear of stage 1 with all three missions (2 and 3 cleared before) reports the
+	// A clear of stage 1 with all three missions (2 and 3 cleared before) reports the
 	// clear, the mission, the cats at the goal and the taps.
 	[Fact]
 	public void StageClearReportsClearMissionCatsAndTaps()
@@ -93,7 +93,7 @@ public class ServicesTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 6: matatabi hits from DeadItem are summed and sent once, 2 s after the batch's first hit;
+	// Matatabi hits from DeadItem are summed and sent once, 2 s after the batch's first hit;
 	// a later hit starts a new batch.
 	[Fact]
 	public void MatatabiHitsAreSentOnceAsABatchAfterTwoSeconds()
@@ -126,8 +126,8 @@ public class ServicesTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 6: a stage select with every mission of stages 1-6 cleared completes the all-missions
-	// achievement (visits and the cat's touch are checked with their jobs, 9 and 13).
+	// A stage select with every mission of stages 1-6 cleared completes the all-missions
+	// achievement (visits and the cat's touch are checked with the options and the cat choice).
 	[Fact]
 	public void AllMissionsClearedCompletesItsAchievement()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 17: the stage played as the example plays it.
+// The stage played as the example plays it.
 public class StageRunTest
 {
 	[Fact]

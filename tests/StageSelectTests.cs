@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12-15: stage select, starting cat choice, story replay and back to title, options board.
+// Stage select, starting cat choice, story replay and back to title, options board.
 public class StageSelectTests
 {
 	// The save key as the scripts make it.

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 and 11: the opening and the ending as their scenes run them.
+// The opening and the ending as their scenes run them.
 public class StoryTests
 {
 	static void Setup()

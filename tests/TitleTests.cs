@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 7, 8, 9 and 16: the splash logo, the title (MainMenu) and its quit dialog, options
+// The splash logo, the title (MainMenu) and its quit dialog, options
 // plate and sound button, through their scripts as TitleScenes builds them.
 public class TitleTests
 {
