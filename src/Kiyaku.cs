@@ -6,7 +6,7 @@ public class Kiyaku : MonoBehaviour {
 	bool StartFlag;
 	bool PushFlag;
 	public string url;
-	GameObject OptionCreate;
+	GameObject OptionBoard;
 	GameServiceManager gameservicemanager;
 	Animator animator;
 	bool Login;
@@ -127,13 +127,13 @@ public class Kiyaku : MonoBehaviour {
 				else if(gameObject.name=="Toiawase")
 				{
 					AudioManager.Instance.PlaySE("StartButton");
-					OptionCreate = gameObject.transform.parent.gameObject;
+					OptionBoard = gameObject.transform.parent.gameObject;
 					animator.SetBool("Push",false);
 					t=0;
 					StartFlag=false;
 					// Contact is not opened here: the flag is handed to the parent OptionBoard,
 					// which must be this button's parent.
-					OptionCreate.GetComponent<OptionBoard>().ConfirmFlag = true;
+					OptionBoard.GetComponent<OptionBoard>().ConfirmFlag = true;
 					PushFlag=false;
 				}
 
